@@ -146,7 +146,7 @@ public class LeaderboardManager : MonoBehaviour {
 				// IDs are 1-based to match the fishN image names and the "fish" key sent by
 				// onClickSort.
 				item.GetComponent<LeaderBoardArrowInfo>().fishID = i + 1;
-				item.GetComponent<LeaderBoardArrowInfo>().url = "http://fishgame.example/img/fishs/fish" + (i + 1).ToString () + ".jpg";
+				item.GetComponent<LeaderBoardArrowInfo>().url = ReqAPI.Instance.URL + "img/fishs/fish" + (i + 1).ToString () + ".jpg";
 				StartCoroutine(item.GetComponent<LeaderBoardArrowInfo>().autoLoad());
 				item.transform.Find ("NameLabel").GetComponent<UILabel> ().text =MainMenu.FISHINFO[i]._fishname;
 				item.transform.localScale = new Vector3 (1.8f, 1.8f, 0);

@@ -246,7 +246,7 @@ public class NGUIMessage : MonoBehaviour
 			}
 		} ));
 		yield return new WaitForSeconds(60*60);
-		StartCoroutine( ReqAPI.Instance.OnlineReward( MainMenu.PlayerID, "1200", (aBool, aString) => 
+		StartCoroutine( ReqAPI.Instance.OnlineReward( MainMenu.PlayerID, "120", (aBool, aString) => 
 		{
 			if (aBool==true)
 			{

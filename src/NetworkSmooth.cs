@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NetworkSmooth : Photon.MonoBehaviour {
+public class NetworkSmooth : Photon.MonoBehaviour, IPunObservable {
 
 	private Vector3 correctPlayerPos = new Vector3 (); //We lerp towards this
 	private Quaternion correctPlayerRot = new Quaternion (); //We lerp towards this
@@ -20,7 +20,7 @@ public class NetworkSmooth : Photon.MonoBehaviour {
 		}
 	}
 
-	void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info) 
+	public void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info) 
 	{
 		if (stream.isWriting) 
 		{

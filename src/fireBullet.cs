@@ -331,7 +331,7 @@ public class fireBullet : Photon.MonoBehaviour {
 		GameObject.Find("BG4").GetComponent<SpriteRenderer>().enabled=false;
 		GameObject.Find("BG" + type).GetComponent<SpriteRenderer>().enabled=true;
 
-		GameObject.Find ("UI Root").GetComponent<GameController> ().RandomMusic ();
+		StartCoroutine (GameObject.Find ("UI Root").GetComponent<GameController> ().RandomMusic ());
 		if (PhotonNetwork.isMasterClient) {
 			StartCoroutine(GameObject.Find ("UI Root").GetComponent<GameController> ().normalOrSorted());
 		}
