@@ -24,6 +24,7 @@ public static class Program
     public static void Register(string url)
     {
         Engine.RegisterScene("Login", () => LoginScene.Build(url));
+        Engine.RegisterScene("MainMenu_new", MainMenuScene.Build);
     }
 
     /// <summary>Loads a scene and runs its first frame, as the player does.</summary>

@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public class Game : IDisposable
 {
-    readonly GameServer server = new GameServer();
+    protected readonly GameServer server = new GameServer();
     public readonly string Url;
 
     public Game()
@@ -32,6 +32,20 @@ public class Game : IDisposable
     }
 
     public void Dispose() { server.Stop(); }
+
+    /// <summary>A guest starts from the login screen and lands in the main menu.</summary>
+    public static void EnterMenu(string name = "Tester")
+    {
+        Do("type Login/Normal/InputName/Label " + name);
+        Do("click Login onClickStartNormal");
+        Do("run 1");
+    }
+
+    /// <summary>Sets a player's coins and kills on the server, as a save from the room does.</summary>
+    protected void Save(string id, int coins, string kills = "")
+    {
+        server.Handle("save", k => k == "id" ? id : k == "score" ? coins.ToString() : kills);
+    }
 
     public static void Do(string command) { Program.Command(command); }
 

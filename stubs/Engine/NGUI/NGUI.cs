@@ -91,3 +91,14 @@ public static class NGUITools
 
     public static void Destroy(Object obj) { Object.Destroy(obj); }
 }
+
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    void OnClick()
+    {
+        if (target != null) target.SetActive(state);
+    }
+}
