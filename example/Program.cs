@@ -25,6 +25,7 @@ public static class Program
     {
         Engine.RegisterScene("Login", () => LoginScene.Build(url));
         Engine.RegisterScene("MainMenu_new", MainMenuScene.Build);
+        Engine.RegisterScene("Room", RoomScene.Build);
     }
 
     /// <summary>Loads a scene and runs its first frame, as the player does.</summary>

@@ -138,7 +138,8 @@ public class GameController : MonoBehaviour, IPunPrefabPool
 				kind = Random.Range(0, Fishes.Length);
 				path = Paths[Random.Range(0, Paths.Length)];
 			}
-			GameObject aFish = PhotonNetwork.Instantiate(Fishes[kind].name, new Vector3(-100f, -100f, 0f), Quaternion.identity, 0);
+			Vector3 start = WaypointManager.Paths[path].waypoints[0].position;
+			GameObject aFish = PhotonNetwork.Instantiate(Fishes[kind].name, start, Quaternion.identity, 0);
 			if (sorted)
 			{
 				aFish.name = "sortedfish";

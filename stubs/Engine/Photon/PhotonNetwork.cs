@@ -1,6 +1,6 @@
 // Stand-in for Photon PUN (not PUN): an offline room with this client alone, as master client.
-// RPCs to targets that include this client are delivered on the next frame, as network messages
-// are; Instantiate and Destroy go through PhotonNetwork.PrefabPool.
+// RPCs to targets that include this client, and Destroy, are delivered on the next frame in the
+// order sent, as network messages are; Instantiate and Destroy go through PhotonNetwork.PrefabPool.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -42,9 +42,10 @@ public static class PhotonNetwork
         return PrefabPool.Instantiate(prefabName, position, rotation);
     }
 
+    /// <summary>Sent as a message too, so that the RPCs sent before it reach the object first.</summary>
     public static void Destroy(GameObject targetGo)
     {
-        if (targetGo != null) PrefabPool.Destroy(targetGo);
+        Send(() => { if (targetGo != null) PrefabPool.Destroy(targetGo); });
     }
 
     public static void Destroy(PhotonView targetView)
