@@ -26,7 +26,11 @@ public class MainMenuTests : Game
     [Fact]
     public void PlayerInfoPanelShowsTheAvatarOfTheLoginKind()
     {
+        MainMenu.tempCoin = 0;
         EnterMenu();
+        Assert.NotNull(GameObject.Find("EffAddMoney(Clone)"));
+        Do("run 3");
+        Assert.Null(GameObject.Find("EffAddMoney(Clone)"));
         Do("click PlayerInfo onOpeninfoPanel");
         Do("run 0.1");
         Assert.True(Find("PlayerInfo/InfoPanel").activeSelf);

@@ -147,7 +147,7 @@ namespace UnityEngine
         /// <summary>Calls a method by name as Unity's messages do: any visibility, with or without the argument.</summary>
         internal static object Call(object target, string method, object arg)
         {
-            MethodInfo m = Find(target.GetType(), method, arg != null);
+            MethodInfo m = Method(target.GetType(), method, arg != null);
             if (m == null) return null;
             try
             {
@@ -161,7 +161,7 @@ namespace UnityEngine
 
         static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        static MethodInfo Find(Type type, string method, bool withArg)
+        static MethodInfo Method(Type type, string method, bool withArg)
         {
             MethodInfo m;
             if (methods.TryGetValue((type, method, withArg), out m)) return m;
