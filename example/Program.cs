@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -60,7 +61,7 @@ public static class Program
     {
         for (int i = rest.IndexOf(' '); i > 0; i = rest.IndexOf(' ', i + 1))
         {
-            GameObject go = Engine.Find(rest.Substring(0, i));
+            GameObject go = Find(rest.Substring(0, i));
             if (go == null)
             {
                 continue;
@@ -75,12 +76,35 @@ public static class Program
 
     static GameObject Target(string path)
     {
-        GameObject go = Engine.Find(path);
+        GameObject go = Find(path);
         if (go == null)
         {
             Console.WriteLine("No object at " + path);
         }
         return go;
+    }
+
+    /// <summary>
+    /// The object at a path from a root, active or not, as Engine.Find finds it; a segment "name#N"
+    /// names the N-th object of that name among its siblings, in the order the scene holds them.
+    /// </summary>
+    static GameObject Find(string path)
+    {
+        return Find(Engine.Roots().Select(g => g.transform), path.Split('/'), 0);
+    }
+
+    static GameObject Find(IEnumerable<Transform> siblings, string[] segments, int i)
+    {
+        string[] nameAndIndex = segments[i].Split('#');
+        IEnumerable<Transform> named = siblings.Where(t => t.name == nameAndIndex[0]);
+        if (nameAndIndex.Length > 1) named = named.Skip(int.Parse(nameAndIndex[1]) - 1).Take(1);
+        else if (i > 0) named = named.Take(1);
+        foreach (Transform t in named.ToArray())
+        {
+            GameObject found = i + 1 == segments.Length ? t.gameObject : Find(t.Cast<Transform>(), segments, i + 1);
+            if (found != null) return found;
+        }
+        return null;
     }
 
     static void Show(GameObject go, string path, string indent)

@@ -182,7 +182,7 @@ public class MainMenuTests : Game
         Assert.Equal(6, Find("Leaderboard/FishPanel/Grid").GetComponent<UIGrid>().maxPerLine);
         Assert.Equal(Url + "img/fishs/fish3.jpg", buttons[2].GetComponent<LeaderBoardArrowInfo>().url);
         Assert.NotNull(buttons[2].Find("Pic").GetComponent<UITexture>().mainTexture);
-        buttons[2].gameObject.SendMessage("onClickThis");
+        Do("click Leaderboard/FishPanel/Grid/FishButton(Clone)#3 onClickThis");
         Do("click Leaderboard onChonLoaiCa");
         Assert.Equal("Cá Bướm", Text("Leaderboard/FishName"));
         Do("type Leaderboard/Select/SelectMethod/Label Tuần này");

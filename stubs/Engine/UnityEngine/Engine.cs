@@ -34,6 +34,9 @@ namespace UnityEngine
             pendingScene = null;
         }
 
+        /// <summary>The objects without a parent, in the order they were made, for the host.</summary>
+        public static GameObject[] Roots() { return objects.Where(g => g.transform.parent == null).ToArray(); }
+
         /// <summary>The object at a path from a root, active or not, for the host.</summary>
         public static GameObject Find(string path)
         {
