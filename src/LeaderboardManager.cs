@@ -150,9 +150,10 @@ public class LeaderboardManager : MonoBehaviour {
 				StartCoroutine(item.GetComponent<LeaderBoardArrowInfo>().autoLoad());
 				item.transform.Find ("NameLabel").GetComponent<UILabel> ().text =MainMenu.FISHINFO[i]._fishname;
 				item.transform.localScale = new Vector3 (1.8f, 1.8f, 0);
-				// Only the first button starts out toggled on.
+				// Only the first button starts out toggled on, and its fish is the one chosen.
 				if (i==0) {
 					item.GetComponent<UIToggle>().startsActive = true;
+					item.GetComponent<LeaderBoardArrowInfo>().onClickThis();
 				}
 				SelecPanelGrid.Reposition ();
 			}
@@ -163,13 +164,14 @@ public class LeaderboardManager : MonoBehaviour {
 	public void  onClickSort(){
 		onShowSelectPanel ();
 		Debug.Log ( Method1 + ":" + Method2);
+		string kind = Method1;
 		// Old rows are destroyed only when the request calls back, so the previous list stays on
 		// screen until then.
 		StartCoroutine (ReqAPI.Instance.GetLeaderBoard (Method1,Method2, "fish" + fishType.ToString (), (aListGeted)=>{
 			foreach (Transform child in LoadPlace.GetChildList()) {
 				NGUITools.Destroy (child.gameObject);
 			}
-			AddrowLeaderBoard(Method1, aListGeted);
+			AddrowLeaderBoard(kind, aListGeted);
 
 		}));
 		}
@@ -251,7 +253,7 @@ public void LoadAsDefault(){
 				foreach (Transform child in LoadPlace.GetChildList()) {
 					NGUITools.Destroy (child.gameObject);
 				}
-				AddrowLeaderBoard(Method1, aListGeted);
+				AddrowLeaderBoard(TopXu, aListGeted);
 
 			}));
 			isFirstLook = false;

@@ -82,11 +82,11 @@ public class NGUIMessage : MonoBehaviour
 		}
 	}
 
-	public string GetUserCoin()
+	public IEnumerator GetUserCoin(Action<string> callback)
 	{
 		string value = string.Empty;
 
-		StartCoroutine(ReqAPI.Instance.GetUserInfo( MainMenu.PlayerID, (aBool, aString)=> 
+		yield return StartCoroutine(ReqAPI.Instance.GetUserInfo( MainMenu.PlayerID, (aBool, aString)=> 
 		{
 			if (aBool==true)
 			{
@@ -95,7 +95,7 @@ public class NGUIMessage : MonoBehaviour
 		} ) );
 
 
-		return value;
+		callback(value);
 	}
 	public string XuLiMd5Key(string _xulistring)
 	{

@@ -44,8 +44,7 @@ public class PanelDoithe : MonoBehaviour
     int Currentselect;
 
     /// <summary>
-    /// These stay null until a value button is pressed, so confirming right after opening sends
-    /// null type and value to Exchange.
+    /// Awake sets these to the first entry, whose thresholds it shows; a value button replaces them.
     /// </summary>
     string _paytype;
     string _payvalue;
@@ -78,6 +77,8 @@ public class PanelDoithe : MonoBehaviour
         }
         LbMincoin.text = ListinfoDoithe[0]._minuscoins;
         LbMinCash.text = ListinfoDoithe[0]._minuscash;
+        _paytype = ListinfoDoithe[0]._type;
+        _payvalue = ListinfoDoithe[0]._value;
 
         for (int a = 0; a < ShowValue.Length; a++)
         {
@@ -273,9 +274,9 @@ public class PanelDoithe : MonoBehaviour
                         MainMenu.PlayerCoin = int.Parse(aString2);
                         MainMenu.PlayerCash = aString3;
 
-                        // Only the main-menu coin label is refreshed; this panel's myCoin and
-                        // myCash keep the values shown on Awake.
                         MainMenu.instance._playerInfo.Coin_Label.text = aString2;
+                        myCoin.text = aString2;
+                        myCash.text = aString3;
                     }));
             }
             else

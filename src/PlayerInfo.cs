@@ -92,6 +92,7 @@ public class PlayerInfo : MonoBehaviour {
 			if(NGUIMessage.Avatarbyte != null)
 			{
 				Debug.Log("HHHHH : " + NGUIMessage.myAvatarbyte);
+				Destroy(recievedTexture);
 				// LoadImage replaces the 128x128 size with the decoded image's own size.
 				recievedTexture = new Texture2D(128,128);
 				recievedTexture.LoadImage(NGUIMessage.Avatarbyte);
@@ -106,7 +107,7 @@ public class PlayerInfo : MonoBehaviour {
 		{
 			// Counts from 0 up to the new total over 2.5 s, calling UpdateScoreDisplay on this
 			// object each step.
-			iTween.ValueTo(gameObject,iTween.Hash("from",0,"to",_coin,"time" ,2.5f,"onUpdate" ,"UpdateScoreDisplay"));
+			iTween.ValueTo(gameObject,iTween.Hash("from",0,"to",int.Parse(_coin),"time" ,2.5f,"onUpdate" ,"UpdateScoreDisplay"));
 			AudioSource.PlayClipAtPoint(Coinreward, transform.position);
 			GameObject eff3 =   Instantiate(effAddMoney, Vector3.zero, effAddMoney.transform.rotation) as GameObject;
 			iTween.MoveTo(eff3 , iTween.Hash("x" , Coin_Label.transform.position.x ,"y" , Coin_Label.transform.position.y , "time" ,3));
@@ -141,6 +142,10 @@ public class PlayerInfo : MonoBehaviour {
 		return _format;
 
 	}
+	void UpdateScoreDisplay(float newValue)
+	{
+		Coin_Label.text = UtinityText(((int)newValue).ToString());
+	}
 	public void GetAvatarCallBack (IGraphResult result) {
 
 		// Sets only the header avatar; the panel avatar is left as it was.
@@ -160,8 +165,7 @@ public class PlayerInfo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Spaces are removed only after validation, so a name that is all spaces passes CheckKitu and
-	/// is sent as empty.
+	/// Spaces are removed before the name is sent; CheckKitu rejects a name that is only spaces.
 	/// </summary>
 	public void onClickXacNhanNewName(){
 		CheckPass = CheckKitu ();
@@ -187,13 +191,13 @@ public class PlayerInfo : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Rejects names longer than 16 characters, empty names and the text "Name".
+	/// Rejects names longer than 16 characters, empty or all-space names and the text "Name".
 	/// </summary>
 	public bool CheckKitu()
 	{
 		Debug.Log("NN : " + NewName.text+ " :LENGH : " + NewName.text.Length);
 		bool oke = true;
-		if(NewName.text.Length > 16 ||NewName.text == ""|| NewName.text == "Name"){
+		if(NewName.text.Length > 16 ||NewName.text.Replace(" ", string.Empty) == ""|| NewName.text == "Name"){
 			oke = false;
 		}
 		return oke;

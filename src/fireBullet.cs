@@ -75,7 +75,7 @@ public class fireBullet : Photon.MonoBehaviour {
 	public void JoinRoomNew(string newNameJoin){
 		GameObject aPopup = GameObject.Find ("Popup - JoinRoom");
 		float posX = aPopup.transform.position.x;
-		if (aPopup.transform.position.x.ToString () == "5.5" || aPopup.transform.position.x.ToString () == "-5.56378") {
+		if (aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "5.5" || aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "-5.56378") {
 			GameObject.FindGameObjectWithTag ("labelNameJoinRoom").GetComponent<UILabel> ().text = newNameJoin + " vừa vào phòng";
 			if (NetworkManager.isReverse) {
 				iTween.MoveTo (aPopup, iTween.Hash ("x", 1850, "time", 1f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "islocal", true));
@@ -465,7 +465,7 @@ public class fireBullet : Photon.MonoBehaviour {
 	[PunRPC]
 	public void usernameLeft(string nameLeft){
 		GameObject aPopup = GameObject.Find ("Popup - JoinRoom");
-		if (aPopup.transform.position.x.ToString () == "5.5" || aPopup.transform.position.x.ToString () == "-5.56378") {
+		if (aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "5.5" || aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "-5.56378") {
 			GameObject.FindGameObjectWithTag ("labelNameJoinRoom").GetComponent<UILabel> ().text = nameLeft + " vừa thoát khỏi phòng";
 			if (NetworkManager.isReverse) {
 				iTween.MoveTo (aPopup, iTween.Hash ("x", 1850, "time", 1f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "islocal", true));

@@ -134,9 +134,9 @@ public class fish : Photon.MonoBehaviour
         fishID = MainMenu.FISHINFO[fishType - 1]._fishid;
         fishName = MainMenu.FISHINFO[fishType - 1]._fishname;
         fishValue = int.Parse(MainMenu.FISHINFO[fishType - 1]._fishvalue);
-        fishScale = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishscale);
-        fishMovespeed = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishmovespeed);
-        fishRotatespeed = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishrotatespeed);
+        fishScale = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishscale, System.Globalization.CultureInfo.InvariantCulture);
+        fishMovespeed = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishmovespeed, System.Globalization.CultureInfo.InvariantCulture);
+        fishRotatespeed = float.Parse(MainMenu.FISHINFO[fishType - 1]._fishrotatespeed, System.Globalization.CultureInfo.InvariantCulture);
 		fishProbability = int.Parse(MainMenu.FISHINFO[fishType - 1]._fishprobability);
         fishFrequency = MainMenu.FISHINFO[fishType - 1]._fishfrequency;
         fishDepth = MainMenu.FISHINFO[fishType - 1]._fishdepth;
@@ -202,6 +202,11 @@ public class fish : Photon.MonoBehaviour
                                     GameController.isRequesting = false;
                                     photonView.RPC("killedBoss", PhotonTargets.All, _owner, transform.position.x, transform.position.y, astring);
                                 }
+                                else
+                                {
+                                    dead = false;
+                                    GameController.isRequesting = false;
+                                }
                             }));
                         }
                         
@@ -230,9 +235,9 @@ public class fish : Photon.MonoBehaviour
             fishValue += _plusValue;
         }
 
-        private void UpdateScoreDisplay(int newValue)
+        private void UpdateScoreDisplay(float newValue)
         {
-            GameController.instance.CurrentBoss.transform.Find("Bg/Coins").GetComponent<UILabel>().text = newValue.ToString();
+            GameController.instance.CurrentBoss.transform.Find("Bg/Coins").GetComponent<UILabel>().text = ((int)newValue).ToString();
         }
 
         int plusValue(int _bulletType)

@@ -18,6 +18,10 @@ public class MainMenuTests : Game
         Assert.Equal("50000", Text("Wheel/C12"));
         Assert.Equal(1000, NGUIMessage.instance.TimeCounting._5p);
         Assert.Single(Find("Mailbox/Grid").GetComponent<UIGrid>().GetChildList());
+        string coin = null;
+        NGUIMessage.instance.StartCoroutine(NGUIMessage.instance.GetUserCoin(c => coin = c));
+        Do("run 0.1");
+        Assert.Equal("300000", coin);
         Do("click Menu/BtnExchange OnClick");
         Assert.Equal("20000", Text("Exchange/Option1/Value"));
         Assert.Equal("300000", Text("Exchange/MyCoin"));
@@ -148,6 +152,17 @@ public class MainMenuTests : Game
         Assert.Equal("30000", MainMenu.PlayerCash);
         Assert.Equal("40000", Text("PlayerInfo/Coin"));
         Assert.Equal("Gift 20000 (VMS) is on its way", Text("NGUIMessage/Alert/Label"));
+
+        // Confirmed right after opening, the first option, whose thresholds are shown, is asked for.
+        Save(MainMenu.PlayerID, 300000);
+        Program.Load("MainMenu_new");
+        Do("run 1");
+        Do("click Menu/BtnExchange OnClick");
+        Do("click Exchange onConfirm");
+        Do("click NGUIMessage/BigPopup/Main/BtnOK OnClick");
+        Do("run 0.1");
+        Assert.Equal(40000, MainMenu.PlayerCoin);
+        Assert.Equal("10000", MainMenu.PlayerCash);
     }
 
     [Fact]
@@ -182,6 +197,9 @@ public class MainMenuTests : Game
         Assert.Equal(6, Find("Leaderboard/FishPanel/Grid").GetComponent<UIGrid>().maxPerLine);
         Assert.Equal(Url + "img/fishs/fish3.jpg", buttons[2].GetComponent<LeaderBoardArrowInfo>().url);
         Assert.NotNull(buttons[2].Find("Pic").GetComponent<UITexture>().mainTexture);
+        Do("click Leaderboard onChonLoaiCa");
+        Assert.Equal("Cá Nóc", Text("Leaderboard/FishName"));
+        Do("click Leaderboard OpenFishPanel");
         Do("click Leaderboard/FishPanel/Grid/FishButton(Clone)#3 onClickThis");
         Do("click Leaderboard onChonLoaiCa");
         Assert.Equal("Cá Bướm", Text("Leaderboard/FishName"));

@@ -173,6 +173,11 @@ public class RoomTests : Game
         boss.photonView.RPC("damageToFish", PhotonTargets.MasterClient, 1, 0, 9, MainMenu.PlayerID);
         Do("run 0.1");
         int grown = boss.fishValue;
+        boss.fishProbability = 10000;
+        boss.photonView.RPC("damageToFish", PhotonTargets.MasterClient, 1, 0, 9, "999");
+        Do("run 0.1");
+        Assert.False(GameController.isRequesting);
+        Assert.False(boss.dead);
         seat.gameTimerMax = 3;
         Do("run 3");
         Assert.True(boss == null);

@@ -39,8 +39,11 @@ public class iTween
 
     public static void FadeTo(GameObject target, Hashtable args) { }
 
+    /// <summary>Numbers are tweened as floats, so the onupdate message carries a float; other types are refused.</summary>
     public static void ValueTo(GameObject target, Hashtable args)
     {
-        if (args.Contains("onupdate")) target.SendMessage((string)args["onupdate"], args["to"]);
+        object to = args["to"] is int n ? (float)n : args["to"];
+        if (!(to is float)) { Debug.LogError("iTween: ValueTo() needs a number 'to'"); return; }
+        if (args.Contains("onupdate")) target.SendMessage((string)args["onupdate"], to);
     }
 }

@@ -159,6 +159,7 @@ namespace UnityEngine
                 return result;
             }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+            catch (ArgumentException e) { Debug.LogError(method + ": " + e.Message); }
             return null;
         }
 
