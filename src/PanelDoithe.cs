@@ -258,7 +258,7 @@ public class PanelDoithe : MonoBehaviour
         // message.
         if (tempCash >= _tempMinCash)
         {
-            if ((int)MainMenu.PlayerCoin >= _tempminCoin)
+            if (MainMenu.PlayerCoin >= _tempminCoin)
             {
                 
                 StartCoroutine(ReqAPI.Instance.Exchange(

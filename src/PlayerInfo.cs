@@ -109,7 +109,7 @@ public class PlayerInfo : MonoBehaviour {
 			// object each step.
 			iTween.ValueTo(gameObject,iTween.Hash("from",0,"to",int.Parse(_coin),"time" ,2.5f,"onUpdate" ,"UpdateScoreDisplay"));
 			AudioSource.PlayClipAtPoint(Coinreward, transform.position);
-			GameObject eff3 =   Instantiate(effAddMoney, Vector3.zero, effAddMoney.transform.rotation) as GameObject;
+			GameObject eff3 =   Instantiate(effAddMoney, Vector3.zero, effAddMoney.transform.rotation);
 			iTween.MoveTo(eff3 , iTween.Hash("x" , Coin_Label.transform.position.x ,"y" , Coin_Label.transform.position.y , "time" ,3));
 			// The flying effect is destroyed after 3 s, the same time its move to the coin label
 			// takes.

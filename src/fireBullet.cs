@@ -155,7 +155,7 @@ public class fireBullet : Photon.MonoBehaviour {
 							checkAndFireBullet ();
 
 							GameObject clone;
-							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation) as GameObject;
+							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
 							Destroy (clone, 1f);
 						}
 					}
@@ -170,7 +170,7 @@ public class fireBullet : Photon.MonoBehaviour {
 							checkAndFireBullet ();
 
 							GameObject clone;
-							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation) as GameObject;
+							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
 							Destroy (clone, 1f);
 						}
 					}
@@ -316,7 +316,7 @@ public class fireBullet : Photon.MonoBehaviour {
 
 	[PunRPC]
 	IEnumerator changeBackground(int type){
-		GameObject clone = Instantiate (bgChange, bgChange.transform.position, bgChange.transform.rotation) as GameObject;
+		GameObject clone = Instantiate (bgChange, bgChange.transform.position, bgChange.transform.rotation);
 		if (NetworkManager.isReverse) {
 			clone.transform.position = new Vector3 (0, 5f, 0);
 			clone.transform.rotation = Quaternion.AngleAxis (90f, Vector3.right);
@@ -343,9 +343,9 @@ public class fireBullet : Photon.MonoBehaviour {
 	}
 
 	private void checkAndFireBullet(){
-		if (((int)myScore) >= gunValue [gunType]) {
+		if (myScore >= gunValue [gunType]) {
 			if (!GameController.isPausedOrChangeGun) {
-				myScore = (int)myScore - gunValue [gunType];
+				myScore = myScore - gunValue [gunType];
 
 				createBullet (gunType);
 
@@ -369,7 +369,7 @@ public class fireBullet : Photon.MonoBehaviour {
 
 	private void createBullet(int GUNTYPE){
 		posTempOut = BulletOut.transform.position;
-		GameObject aBullet = Instantiate (GameController.instance.Bullets [GUNTYPE], posTempOut, Guns [GUNTYPE].transform.rotation) as GameObject;
+		GameObject aBullet = Instantiate (GameController.instance.Bullets [GUNTYPE], posTempOut, Guns [GUNTYPE].transform.rotation);
 		aBullet.GetComponent<bullet>().ownerPlayer = NetworkManager.myPlayer;
 		aBullet.GetComponent<bullet>().UserIDOwner = MainMenu.PlayerID;
 		Gun_delay();
@@ -386,7 +386,7 @@ public class fireBullet : Photon.MonoBehaviour {
 			return;
 		}
 		positiontemp = _Player.GetComponent<fireBullet> ().BulletOut.transform.position;
-		GameObject bulletRPC =  Instantiate (GameController.instance.Bullets [_gunType], positiontemp, bulletRotation) as GameObject;
+		GameObject bulletRPC =  Instantiate (GameController.instance.Bullets [_gunType], positiontemp, bulletRotation);
 		bulletRPC.GetComponent<bullet> ().ownerPlayer = _player;
 		bulletRPC.GetComponent<bullet> ().UserIDOwner = _userID;
 	}

@@ -348,9 +348,9 @@ public class fish : Photon.MonoBehaviour
         // tạo hiệu ứng để chạy khi con cá chết
 
         // tạo bot cá biến thành textnetwork
-        TextFxNative textEff = Instantiate(my_text_effect, new Vector3(posX, posY, -0.2f), my_text_effect.transform.rotation) as TextFxNative;
+        TextFxNative textEff = Instantiate(my_text_effect, new Vector3(posX, posY, -0.2f), my_text_effect.transform.rotation);
         // tạo bọt nước
-        GameObject exploEff = Instantiate(explo, new Vector3(posX, posY, 0), explo.transform.rotation) as GameObject;
+        GameObject exploEff = Instantiate(explo, new Vector3(posX, posY, 0), explo.transform.rotation);
         // Dừng cá lại ở vị trí nguyên
         GetComponentInParent<splineMove>().Pause(0f);
         
@@ -391,7 +391,7 @@ public class fish : Photon.MonoBehaviour
 
         GetComponent<BoxCollider2D>().enabled = false;
 
-        GameObject BossDieEff = Instantiate(GameController.instance.BossDieEffect, new Vector3(posX, posY, 0), GameController.instance.BossDieEffect.transform.rotation) as GameObject;
+        GameObject BossDieEff = Instantiate(GameController.instance.BossDieEffect, new Vector3(posX, posY, 0), GameController.instance.BossDieEffect.transform.rotation);
 
         Destroy(BossDieEff, 3.5f);
 
@@ -446,7 +446,7 @@ public class fish : Photon.MonoBehaviour
             float RFloat = 0.5f + ScaleTimeR / 10f;
             Debug.Log("RANDOM CREATE EFFECT : " + RFloat);
             yield return new WaitForSeconds(RFloat);
-            GameObject clone = Instantiate(GameController.instance.PhaoHoaEffect[Rdom], GameController.instance.RandomPosition[RdomPosition].transform.position, GameController.instance.RandomPosition[RdomPosition].transform.rotation, GameController.instance.RandomPosition[RdomPosition].transform) as GameObject;
+            GameObject clone = Instantiate(GameController.instance.PhaoHoaEffect[Rdom], GameController.instance.RandomPosition[RdomPosition].transform.position, GameController.instance.RandomPosition[RdomPosition].transform.rotation, GameController.instance.RandomPosition[RdomPosition].transform);
             if (NetworkManager.isReverse)
             {
                 GameController.instance.RandomPosition[GameController.instance.RandomPosition.Length - 1].transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);
