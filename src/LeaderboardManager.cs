@@ -228,8 +228,7 @@ public class LeaderboardManager : MonoBehaviour {
 				rowItem.transform.Find ("XepHang").GetComponent<UILabel> ().color = Color.yellow;
 				
 			}
-			Transform textTransform = rowItem.transform;
-			textTransform.localPosition = new Vector3 (0, -( index * btnHeightOffset), 0);
+			rowItem.transform.localPosition = new Vector3 (0, -( index * btnHeightOffset), 0);
 			gridBounds.Encapsulate(new Vector3(0, (index + 1) * btnHeightOffset, 0)); 
 			// With five or fewer rows, every row's collider is disabled, so the rows take no touch
 			// input.

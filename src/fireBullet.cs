@@ -74,7 +74,6 @@ public class fireBullet : Photon.MonoBehaviour {
 	[PunRPC]
 	public void JoinRoomNew(string newNameJoin){
 		GameObject aPopup = GameObject.Find ("Popup - JoinRoom");
-		float posX = aPopup.transform.position.x;
 		if (aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "5.5" || aPopup.transform.position.x.ToString (System.Globalization.CultureInfo.InvariantCulture) == "-5.56378") {
 			GameObject.FindGameObjectWithTag ("labelNameJoinRoom").GetComponent<UILabel> ().text = newNameJoin + " vừa vào phòng";
 			if (NetworkManager.isReverse) {
@@ -154,8 +153,7 @@ public class fireBullet : Photon.MonoBehaviour {
 							gun1.transform.rotation = Quaternion.Euler (0, 0, _shootingAngle - 90);
 							checkAndFireBullet ();
 
-							GameObject clone;
-							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
+							GameObject clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
 							Destroy (clone, 1f);
 						}
 					}
@@ -169,8 +167,7 @@ public class fireBullet : Photon.MonoBehaviour {
 							gun1.transform.rotation = Quaternion.Euler (0, 0, _shootingAngle + 90);
 							checkAndFireBullet ();
 
-							GameObject clone;
-							clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
+							GameObject clone = Instantiate (MousedownEffect, new Vector3 (mousePosition.x, mousePosition.y, mousePosition.z), MousedownEffect.transform.rotation);
 							Destroy (clone, 1f);
 						}
 					}
@@ -378,14 +375,13 @@ public class fireBullet : Photon.MonoBehaviour {
 
 	[PunRPC]
 	public void createBulletRPC(int _player, int _gunType, string _userID, float _gunRotationZ){
-		Vector3 positiontemp = new Vector3 ();
 		Quaternion bulletRotation = Quaternion.AngleAxis (_gunRotationZ, Vector3.forward);
 
 		GameObject _Player = GameObject.FindGameObjectWithTag ("Player" + _player);
 		if (_Player == null || !IsValidGunType (_Player, _gunType)) {
 			return;
 		}
-		positiontemp = _Player.GetComponent<fireBullet> ().BulletOut.transform.position;
+		Vector3 positiontemp = _Player.GetComponent<fireBullet> ().BulletOut.transform.position;
 		GameObject bulletRPC =  Instantiate (GameController.instance.Bullets [_gunType], positiontemp, bulletRotation);
 		bulletRPC.GetComponent<bullet> ().ownerPlayer = _player;
 		bulletRPC.GetComponent<bullet> ().UserIDOwner = _userID;

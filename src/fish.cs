@@ -197,10 +197,9 @@ public class fish : Photon.MonoBehaviour
                             { 
                                 if (abool)
                                 {
-                                    string astring = astring1;
                                     MainMenu.SECURITYSTRING = astring2;
                                     GameController.isRequesting = false;
-                                    photonView.RPC("killedBoss", PhotonTargets.All, _owner, transform.position.x, transform.position.y, astring);
+                                    photonView.RPC("killedBoss", PhotonTargets.All, _owner, transform.position.x, transform.position.y, astring1);
                                 }
                                 else
                                 {
@@ -242,9 +241,7 @@ public class fish : Photon.MonoBehaviour
 
         int plusValue(int _bulletType)
     {
-        int plus = 0;
-        plus = plusGunType(_bulletType);
-        return plus;
+        return plusGunType(_bulletType);
 
     }
     int plusGunType(int gunType)
@@ -295,9 +292,7 @@ public class fish : Photon.MonoBehaviour
     }
 	    int calculateValueKilledFish(int _BulletType)
     {
-        int bulletValue = fireBullet.gunValue[_BulletType] * fishValue; 
-
-        return bulletValue;
+        return fireBullet.gunValue[_BulletType] * fishValue;
     }
     // hàm chạy khi con cá vàng chết, hiện ra score và hiệu ứng cá vàng xuất hiện
     [PunRPC]
