@@ -31,16 +31,16 @@ public class LeaderboardManager : MonoBehaviour {
 	public const string TopXu="TopXu";
 	public const string TopBanCaNhieuNhat="TopBanCaNhieuNhat";
 	/// <summary>
-	/// methed 2
+	/// The ranking periods.
 	/// </summary>
 	public const string HomNay="HomNay";
 	public const string TuanNay="TuanNay";
 	public const string ThangNay="ThangNay";
 	/// <summary>
-	/// Method1 is the ranking kind and Method2 the period; onClickSort sends both.
+	/// The ranking kind and the period; onClickSort sends both.
 	/// </summary>
-	string Method1 = TopXu;
-	string Method2 = HomNay;
+	string rankingKind = TopXu;
+	string rankingPeriod = HomNay;
 	string Method3 ="1";
 
 	// Use this for initialization
@@ -88,41 +88,41 @@ public class LeaderboardManager : MonoBehaviour {
 		}
 	}
 	public void onClickM1(){
-		Method1 = TopXu;
-		Debug.Log ("MT1" + Method1);
+		rankingKind = TopXu;
+		Debug.Log ("MT1" + rankingKind);
 		SelectGO.SetActive (false);
 		BtnFishSelect.SetActive (false);
 	}
 	public void onClickM2(){
-		Method1 = TopVQMM;
-		Debug.Log ("MT1" + Method1);
+		rankingKind = TopVQMM;
+		Debug.Log ("MT1" + rankingKind);
 		SelectGO.SetActive (true);
 		BtnFishSelect.SetActive (false);
 
 	}
 	public void onClickM3(){
-		Method1 = TopBanCaNhieuNhat;
-		Debug.Log ("MT1" + Method1);
+		rankingKind = TopBanCaNhieuNhat;
+		Debug.Log ("MT1" + rankingKind);
 		SelectGO.SetActive (true);
 		BtnFishSelect.SetActive (true);
 
 	}
 	/// <summary>
 	/// Matches the shown label in either language, so these strings must match those added in
-	/// onAddItem. Any other text leaves Method2 unchanged.
+	/// onAddItem. Any other text leaves rankingPeriod unchanged.
 	/// </summary>
 	public void onChangeSelect(){
 		Debug.Log ("LB : " + onChangeLabel.text);
 		if (onChangeLabel.text == "Hôm nay" || onChangeLabel.text == "Today") {
-			Method2 = HomNay;
+			rankingPeriod = HomNay;
 		}
 		if (onChangeLabel.text == "Tuần này"|| onChangeLabel.text == "This week") {
-			Method2 = TuanNay;
+			rankingPeriod = TuanNay;
 		}
 		if (onChangeLabel.text == "Tháng này"|| onChangeLabel.text == "This month") {
-			Method2 = ThangNay;
+			rankingPeriod = ThangNay;
 		}
-		Debug.Log("Select Ngay : " + Method2);
+		Debug.Log("Select Ngay : " + rankingPeriod);
 	}
 
 	public void OpenFishPanel(){
@@ -163,11 +163,11 @@ public class LeaderboardManager : MonoBehaviour {
 
 	public void  onClickSort(){
 		onShowSelectPanel ();
-		Debug.Log ( Method1 + ":" + Method2);
-		string kind = Method1;
+		Debug.Log ( rankingKind + ":" + rankingPeriod);
+		string kind = rankingKind;
 		// Old rows are destroyed only when the request calls back, so the previous list stays on
 		// screen until then.
-		StartCoroutine (ReqAPI.Instance.GetLeaderBoard (Method1,Method2, "fish" + fishType.ToString (), (aListGeted)=>{
+		StartCoroutine (ReqAPI.Instance.GetLeaderBoard (rankingKind,rankingPeriod, "fish" + fishType.ToString (), (aListGeted)=>{
 			foreach (Transform child in LoadPlace.GetChildList()) {
 				NGUITools.Destroy (child.gameObject);
 			}
@@ -180,7 +180,7 @@ public class LeaderboardManager : MonoBehaviour {
 	/// Places rows by hand 75 units apart, going down from y = 0. For example, index 2 sits at y =
 	/// -150. Ranks 1 to 3 are coloured red, green and yellow.
 	/// </summary>
-	public void AddrowLeaderBoard(string _MT1,List <ListLeaderBoard> prefLeader){
+	public void AddrowLeaderBoard(string _kind,List <ListLeaderBoard> prefLeader){
 		Bounds gridBounds = new Bounds();
 		int btnHeightOffset = 75;
 		for (int index=0; index < prefLeader.Count; index++) {
@@ -188,7 +188,7 @@ public class LeaderboardManager : MonoBehaviour {
 			rowItem.transform.Find ("Ten").GetComponent<UILabel> ().text = prefLeader [index].LB_userID+"."+prefLeader [index].LB_userName;
 			// The header label is rewritten for every row, so with an empty list it keeps its old
 			// text.
-			if(_MT1 == TopXu){
+			if(_kind == TopXu){
 				rowItem.transform.Find ("Achieve").GetComponent<UILabel> ().text = prefLeader [index].LB_coin;
 				if (NGUIMessage.Language == NGUIMessage.VNL) {
 					LabelChangeToSort.text = "Top Xu";
@@ -197,7 +197,7 @@ public class LeaderboardManager : MonoBehaviour {
 					LabelChangeToSort.text ="Top Coin";
 				}
 			}
-			if(_MT1 == TopVQMM){
+			if(_kind == TopVQMM){
 				rowItem.transform.Find ("Achieve").GetComponent<UILabel> ().text = prefLeader [index].LB_usingwheel;
 				if (NGUIMessage.Language == NGUIMessage.VNL) {
 					LabelChangeToSort.text = "Top Quay Số";
@@ -206,7 +206,7 @@ public class LeaderboardManager : MonoBehaviour {
 					LabelChangeToSort.text = "Top Lucky wheel";
 				}
 			}
-			if(_MT1 == TopBanCaNhieuNhat){
+			if(_kind == TopBanCaNhieuNhat){
 				rowItem.transform.Find ("Achieve").GetComponent<UILabel> ().text = prefLeader [index].LB_totalFishtype;
 				if (NGUIMessage.Language == NGUIMessage.VNL) {
 					LabelChangeToSort.text = "Top Bắn Nhiều Cá Nhất";

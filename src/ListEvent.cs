@@ -9,7 +9,7 @@ public class ListEvent : MonoBehaviour
     /// <summary>
     /// Copies every property from another entry; a null argument throws on the first read.
     /// </summary>
-    public void SetMail(ListEvent eventList)
+    public void SetEvent(ListEvent eventList)
     {
         event_id = eventList.event_id;
         event_title = eventList.event_title;

@@ -10,7 +10,7 @@ public class ListMission : MonoBehaviour
     /// <summary>
     /// Overwrites id, title and description; a null argument throws NullReferenceException.
     /// </summary>
-    public void SetMail(ListMission missionList)
+    public void SetMission(ListMission missionList)
     {
         mission_id = missionList.mission_id;
         mission_title = missionList.mission_title;

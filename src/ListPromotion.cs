@@ -10,7 +10,7 @@ public class ListPromotion : MonoBehaviour
     /// <summary>
     /// Copies all three properties; a null argument throws before any property changes.
     /// </summary>
-    public void SetMail(ListPromotion promotionList)
+    public void SetPromotion(ListPromotion promotionList)
     {
         promotion_id = promotionList.promotion_id;
         promotion_title = promotionList.promotion_title;

@@ -136,7 +136,7 @@ public class MainMenu : MonoBehaviour
 				if (aBool)
 				{
 					PlayerCoin = int.Parse(aCoin);
-					_playerInfo.Coin_Label.text = _playerInfo.UtinityText(aCoin);
+					_playerInfo.Coin_Label.text = _playerInfo.ShortenNumber(aCoin);
 				}
 				StartCoroutine(NGUIMessage.instance.CALLALERT(aMessage));
 				RefreshMails();

@@ -24,8 +24,8 @@ public class PlayerInfo : MonoBehaviour {
 	public GameObject  effAddMoney ;
 
 
-	byte[] recievedByte;
-	Texture2D recievedTexture ;
+	byte[] receivedByte;
+	Texture2D receivedTexture ;
 	public string UserID{ get; set; }
 	public string UserName { get; set; }
 	public string UserCoin { get; set; }
@@ -66,9 +66,9 @@ public class PlayerInfo : MonoBehaviour {
 	public IEnumerator ShowALL(string _id, string _name, string _coin , string _cash, string _email, string _phone, string _exp , bool _biendongcoin){
 
 		Name_Label.text = _name;
-		Coin_Label.text = UtinityText(_coin);
+		Coin_Label.text = ShortenNumber(_coin);
 		ID_Label.text = _id;
-		EXP_Label.text = UtinityText(_exp);
+		EXP_Label.text = ShortenNumber(_exp);
 	
 		LbId.text = _id;
 		LbName.text = _name;
@@ -92,13 +92,13 @@ public class PlayerInfo : MonoBehaviour {
 			if(NGUIMessage.Avatarbyte != null)
 			{
 				Debug.Log("HHHHH : " + NGUIMessage.myAvatarbyte);
-				Destroy(recievedTexture);
+				Destroy(receivedTexture);
 				// LoadImage replaces the 128x128 size with the decoded image's own size.
-				recievedTexture = new Texture2D(128,128);
-				recievedTexture.LoadImage(NGUIMessage.Avatarbyte);
-				Debug.Log("REcieved format :" + recievedTexture.format);
-				ShowAvatar.mainTexture = recievedTexture;
-				AvatarFBinPanel.mainTexture = recievedTexture;
+				receivedTexture = new Texture2D(128,128);
+				receivedTexture.LoadImage(NGUIMessage.Avatarbyte);
+				Debug.Log("REcieved format :" + receivedTexture.format);
+				ShowAvatar.mainTexture = receivedTexture;
+				AvatarFBinPanel.mainTexture = receivedTexture;
 			}
 		}
 
@@ -123,7 +123,7 @@ public class PlayerInfo : MonoBehaviour {
 	/// Shortens a numeric string: 2500000 gives "2.50 M", 1500 gives "1.5 K", and 1000 or less is
 	/// returned unchanged. Throws if the text is not a number.
 	/// </summary>
-	public string UtinityText(string _Text){
+	public string ShortenNumber(string _Text){
 		string _format ="";
 		float thenumtotal = float.Parse( _Text);
 		if(thenumtotal > 1000000)
@@ -144,7 +144,7 @@ public class PlayerInfo : MonoBehaviour {
 	}
 	void UpdateScoreDisplay(float newValue)
 	{
-		Coin_Label.text = UtinityText(((int)newValue).ToString());
+		Coin_Label.text = ShortenNumber(((int)newValue).ToString());
 	}
 	public void GetAvatarCallBack (IGraphResult result) {
 

@@ -134,11 +134,11 @@ public class QuaysoContent : MonoBehaviour
     {
         StartCoroutine(ReqAPI.Instance.BuySpin(
             MainMenu.PlayerID,SoLuongCanMua.ToString(),
-            delegate (bool aBooType,string aMessage, string aString1, string aString2)
+            delegate (bool aBool,string aMessage, string aString1, string aString2)
             {
                 // The coins and spins are updated only on success, but the message appears and the
                 // buy panel closes either way.
-                if (aBooType)
+                if (aBool)
                 {
                     // Throws if the server's coin string is not an integer, and then the message
                     // and panel close below are skipped.

@@ -105,10 +105,10 @@ public class fireBullet : Photon.MonoBehaviour {
 
 	[PunRPC]
 	void LoadAvatar(int _player, byte[] _avatarByte){
-		Texture2D loadedText = new Texture2D (128,128);
-		loadedText.LoadImage (_avatarByte);
+		Texture2D loadedTexture = new Texture2D (128,128);
+		loadedTexture.LoadImage (_avatarByte);
 		GameObject _Player = GameObject.FindGameObjectWithTag ("Player" + _player);
-		_Player.GetComponent<fireBullet>().myAvatar.mainTexture = loadedText;
+		_Player.GetComponent<fireBullet>().myAvatar.mainTexture = loadedTexture;
 	}
 
 	void CheckBG(){

@@ -51,9 +51,9 @@ public class MainMenuTests : Game
         Assert.False(Find("PlayerInfo/InfoPanel").activeSelf);
 
         PlayerInfo info = Find("PlayerInfo").GetComponent<PlayerInfo>();
-        Assert.Equal("2.50 M", info.UtinityText("2500000"));
-        Assert.Equal("1.5 K", info.UtinityText("1500"));
-        Assert.Equal("1000", info.UtinityText("1000"));
+        Assert.Equal("2.50 M", info.ShortenNumber("2500000"));
+        Assert.Equal("1.5 K", info.ShortenNumber("1500"));
+        Assert.Equal("1000", info.ShortenNumber("1000"));
     }
 
     [Fact]
